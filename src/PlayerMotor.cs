@@ -89,6 +89,7 @@ public class PlayerMotor : MonoBehaviour {
 			}
 			if(SettingsController.settings.vibrate)
 			{
+				Handheld.Vibrate();
 			}
 			return false;
 		}

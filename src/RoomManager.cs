@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class RoomManager : MonoBehaviour {
 
-	public static int levelNo;
+	public static int levelNo = 1;
 	IList<Level> levelsInfo;
 	public GameObject BuyRoomsUI;
 	// Use this for initialization
