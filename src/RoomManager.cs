@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class RoomManager : MonoBehaviour {
 
 	public static int levelNo = 1;
-	IList<Level> levelsInfo;
+	static IList<Level> levelsInfo;
 	public GameObject BuyRoomsUI;
 	// Use this for initialization
 	void Start () {
