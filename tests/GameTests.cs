@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,10 +11,13 @@ using Xunit;
 /// <summary>
 /// Each test plays the game through the example's scene, clicks and frames, on fresh data.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	readonly string data = Directory.CreateTempSubdirectory().FullName;
 	readonly StringWriter console = new StringWriter();
+	static readonly (FieldInfo, object)[] statics = typeof(GameController).Assembly.GetTypes()
+		.SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(field => !field.IsLiteral && !field.IsInitOnly).Select(field => (field, field.GetValue(null))).ToArray();
 
 	/// <summary>
 	/// A start of the program: the game's statics as a new process has them.
@@ -22,9 +26,10 @@ public class JobTests
 	{
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
 		Console.SetOut(console);
-		GameController.loadedRoom = 0;
-		GameController.isPlaying = false;
-		RoomManager.levelNo = 1;
+		foreach((FieldInfo field, object value) in statics)
+		{
+			field.SetValue(null, value);
+		}
 		return Host.Start();
 	}
 
@@ -168,5 +173,84 @@ public class JobTests
 		Run("click ButtonExit", "click ButtonYes");
 		Assert.True(Engine.quit);
 		Assert.Contains("Quit", console.ToString());
+	}
+
+	[Fact]
+	public void WallsAndBoxesBlock()
+	{
+		Start();
+		Run("click ButtonSettings", "click ToggleVibrate", "click ButtonOK");
+		string screen = Play(2, "U");
+		Assert.Contains("#@$ .#\n#    #\n######\nfacing Up\n", screen);
+		Assert.Contains("Vibrate", console.ToString());
+		Assert.Contains("# $ .#\n# @  #\n######\nfacing Up\n", Run("click ButtonDown", "click ButtonRight", "click ButtonUp"));
+		Start();
+		Assert.Contains("#@$$ #\n# .. #\n######\nfacing Right\n", Play(3, "R"));
+		Assert.Equal(0, GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMotor>().Steps);
+	}
+
+	[Fact]
+	public void OnlyABetterTimeOrStepCountIsKept()
+	{
+		Start();
+		Play(1, "R");
+		string screen = Run("click ButtonReset", "wait 120", "click ButtonRight");
+		Assert.Contains("LabelTimePrev: 0\n  LabelStepsPrev: 1\n  LabelTimeNew: 2\n  LabelStepsNew: 1\n", screen);
+		Assert.Equal(Color.white, GameObject.Find("LabelTimeNew").GetComponent<UILabel>().color);
+		Assert.Equal(0, LevelManager.ReadLevels()[0].roomsList[0].timeTaken);
+	}
+
+	[Fact]
+	public void ClearingEnoughRoomsUnlocksTheNextLevel()
+	{
+		Start();
+		var levels = LevelManager.ReadLevels();
+		for(int i = 1; i < Level.roomsToBeCleared; i++)
+		{
+			levels[0].roomsList[i].isCleared = true;
+		}
+		LevelManager.WriteLevels(levels);
+		string screen = Play(1, "R");
+		Assert.Contains("[ButtonNextLevel] LabelNextLevel: Next Level", screen);
+		Assert.Contains("LabelInfo: You successfully unlocked\n next level.", screen);
+		Assert.Contains("RoomLabel: Room: 8", Run("click ButtonNextLevel"));
+		Assert.Equal(2, LevelManager.ReadLevels().Count);
+		Assert.Contains("[Button] Number: 8\n", Run("click ButtonRooms", "click ButtonNext"));
+	}
+
+	[Fact]
+	public void NextRoomAfterTheLastGoesBackToTheFirstUnclearedRoom()
+	{
+		Start();
+		Play(1, "R");
+		Start();
+		string screen = Play(7, "DDLLDR");
+		Assert.Contains("LabelInfo: You need to clear 3 more rooms", screen);
+		screen = Run("click ButtonNextRoom");
+		Assert.Equal(2, GameController.loadedRoom);
+		Assert.Contains("######\n#@$ .#\n", screen);
+	}
+
+	[Fact]
+	public void CancelKeepsTheSavedSettings()
+	{
+		Start();
+		Run("click ButtonSettings", "click ToggleEffects", "click ButtonCancel");
+		Assert.Contains("ToggleEffects\n    LabelOn: ON\n", Run("click ButtonSettings"));
+		Assert.True(SettingsController.settings.effectsMusic);
+	}
+
+	[Fact]
+	public void RateUsFromTheThirdStartUntilRated()
+	{
+		Start();
+		Start();
+		Assert.Contains("ExitGameUI", Run("click ButtonExit"));
+		Start();
+		Assert.Contains("RateUsUI", Run("click ButtonExit"));
+		Run("click ButtonRateNow");
+		Assert.Contains("OpenURL", console.ToString());
+		Start();
+		Assert.Contains("ExitGameUI", Run("click ButtonExit"));
 	}
 }
