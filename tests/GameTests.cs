@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -204,7 +205,7 @@ public class GameTests
 	public void ClearingEnoughRoomsUnlocksTheNextLevel()
 	{
 		Start();
-		var levels = LevelManager.ReadLevels();
+		IList<Level> levels = LevelManager.ReadLevels();
 		for(int i = 1; i < Level.roomsToBeCleared; i++)
 		{
 			levels[0].roomsList[i].isCleared = true;
