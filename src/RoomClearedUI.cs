@@ -41,9 +41,8 @@ public class RoomClearedUI : MonoBehaviour {
 				}
 				else
 				{
-					// Color takes 0 to 1 components, so these values clamp to full red, green and
-					// blue rather than orange.
-					btn.gameObject.GetComponentInChildren<UILabel>().color = new Color(255,136,0);						
+					// Color takes 0 to 1 components, so the 0-255 channels are divided by 255: orange.
+					btn.gameObject.GetComponentInChildren<UILabel>().color = new Color(255f / 255f, 136f / 255f, 0f / 255f);						
 					btn.isEnabled = true;
 				}
 			}

@@ -70,14 +70,19 @@ public class SettingsController
 		{
 			FileStream fStream =  new FileStream(fileName, FileMode.Open, FileAccess.Read);
 			BinaryReader bStream = new BinaryReader(fStream);
-			settings.backgroundMusic = bStream.ReadBoolean();
-			settings.effectsMusic = bStream.ReadBoolean();
-			settings.vibrate = bStream.ReadBoolean();
-			settings.musicVolume = bStream.ReadDouble();
-			settings.effectsVolume = bStream.ReadDouble();
-			settings.appRunCount = bStream.ReadInt32();
-
-			fStream.Close();
+			try
+			{
+				settings.backgroundMusic = bStream.ReadBoolean();
+				settings.effectsMusic = bStream.ReadBoolean();
+				settings.vibrate = bStream.ReadBoolean();
+				settings.musicVolume = bStream.ReadDouble();
+				settings.effectsVolume = bStream.ReadDouble();
+				settings.appRunCount = bStream.ReadInt32();
+			}
+			finally
+			{
+				fStream.Close();
+			}
 		}		
 	}
 

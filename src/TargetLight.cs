@@ -19,9 +19,9 @@ public class TargetLight : MonoBehaviour
 		GetComponent<Light>().intensity = Mathf.Sin(angle) * Speed + MaxIntensity;
 		angle += Time.deltaTime;
 
-		if (angle > 180)
+		if (angle > 2 * Mathf.PI)
 		{
-			angle = 0;
+			angle -= 2 * Mathf.PI;
 		}
 	}
 }

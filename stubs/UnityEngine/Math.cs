@@ -85,6 +85,7 @@ namespace UnityEngine
 	}
 
 	public static class Mathf {
+		public const float PI = (float)Math.PI;
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
