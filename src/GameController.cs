@@ -63,13 +63,13 @@ public class GameController : MonoBehaviour {
 		Level level = levels[(loadedRoom - 1) / Level.maxRoomsPerLevel];
 		int roomIndex = (loadedRoom - 1) % Level.maxRoomsPerLevel;
 		RoomInfo previousRecord = level.roomsList[roomIndex];
-		RoomInfo newRecod = new RoomInfo();
-		newRecod.timeTaken = minutes * 60 + seconds;
-		newRecod.stepsTaken = PlayerSteps;
+		RoomInfo newRecord = new RoomInfo();
+		newRecord.timeTaken = minutes * 60 + seconds;
+		newRecord.stepsTaken = PlayerSteps;
 		RoomInfo best = new RoomInfo();
 		best.isCleared = true;
-		best.timeTaken = Mathf.Min(newRecod.timeTaken, previousRecord.timeTaken);
-		best.stepsTaken = Mathf.Min(newRecod.stepsTaken, previousRecord.stepsTaken);
+		best.timeTaken = Mathf.Min(newRecord.timeTaken, previousRecord.timeTaken);
+		best.stepsTaken = Mathf.Min(newRecord.stepsTaken, previousRecord.stepsTaken);
 		level.roomsList[roomIndex] = best;
 		int roomsCleared = 0;
 		foreach(RoomInfo room in level.roomsList)
@@ -86,7 +86,7 @@ public class GameController : MonoBehaviour {
 		Destroy(ui.roomClearedUI);
 		ui.roomClearedUI = (GameObject)Instantiate(ui.RoomClearedUI);
 		RoomClearedUI roomClearedUI = ui.roomClearedUI.GetComponent<RoomClearedUI>();
-		roomClearedUI.newRecod = newRecod;
+		roomClearedUI.newRecord = newRecord;
 		roomClearedUI.previousRecord = previousRecord;
 		roomClearedUI.roomsCleared = roomsCleared;
 		ui.UpdateUI(UIState.RoomCleared);

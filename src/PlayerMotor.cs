@@ -9,7 +9,7 @@ public class PlayerMotor : MonoBehaviour {
 	public bool moving;
 	private bool rotating;
 	private Box engagedBox;
-	private int eularY;//This is the y component of the eular angles for the player
+	private int eulerY;//This is the y component of the Euler angles for the player
 	private IList<UndoInfo> undoInfo;
 	private Quaternion prevDirection;
 
@@ -19,7 +19,7 @@ public class PlayerMotor : MonoBehaviour {
 		UpdateBoxes();
 		moving = false;
 		Steps = 0;
-		eularY = 0;
+		eulerY = 0;
 		undoInfo = new List<UndoInfo>();
 	}
 	
@@ -57,27 +57,27 @@ public class PlayerMotor : MonoBehaviour {
 			switch(dir)
 			{
 			case PlayerDirection.Up:
-				eularY = 0;
+				eulerY = 0;
 				break;
 			case PlayerDirection.Down:
-				eularY = 180;
+				eulerY = 180;
 				break;
 			case PlayerDirection.Left:
-				eularY = 90;
+				eulerY = 90;
 				break;
 			case PlayerDirection.Right:
-				eularY = 270;
+				eulerY = 270;
 				break;
 			}
 			// The facing must be set before CanMove and DragBox, since both raycast along
 			// transform.forward.
 			prevDirection = transform.localRotation;
-			transform.localRotation = Quaternion.Euler(0f,eularY,0f);
+			transform.localRotation = Quaternion.Euler(0f,eulerY,0f);
 			if(CanMove())
 			{
 				// The undo entry is pushed before DragBox so DragBox can fill in the box and
 				// direction on this same last entry.
-				undoInfo.Add(new UndoInfo((transform.localPosition), eularY, null, Vector3.zero));
+				undoInfo.Add(new UndoInfo((transform.localPosition), eulerY, null, Vector3.zero));
 				GetComponent<Animation>().CrossFade("walk");
 				DragBox();				
 				// The target is one unit ahead, matching the one-unit raycast reach used to find a
@@ -197,8 +197,8 @@ public class PlayerMotor : MonoBehaviour {
 			{
 				UndoInfo stepInfo = undoInfo[undoInfo.Count - 1];
 				nextPosition = stepInfo.position;
-				eularY = stepInfo.direction;
-				transform.localRotation = Quaternion.Euler(0f,eularY,0f);
+				eulerY = stepInfo.direction;
+				transform.localRotation = Quaternion.Euler(0f,eulerY,0f);
 				moving = true;
 				GetComponent<Animation>().Play("walk");
 				if(stepInfo.engagedBox)

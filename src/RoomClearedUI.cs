@@ -22,7 +22,7 @@ public class RoomInfo
 
 public class RoomClearedUI : MonoBehaviour {
 
-	public RoomInfo newRecod;
+	public RoomInfo newRecord;
 	public RoomInfo previousRecord;
 	public int roomsCleared;
 	// Use this for initialization
@@ -61,22 +61,22 @@ public class RoomClearedUI : MonoBehaviour {
 					break;
 				case "LabelTimeNew":
 					// A lower value than the previous record is shown as a new best.
-					if(newRecod.timeTaken < previousRecord.timeTaken)
+					if(newRecord.timeTaken < previousRecord.timeTaken)
 					{
 						lbl.gameObject.GetComponent<LabelAnimator>().size = 15f;
 						lbl.gameObject.GetComponent<LabelAnimator>().animate = true;
 						lbl.color = Color.green;
 					}
-					lbl.text = newRecod.timeTaken.ToString();
+					lbl.text = newRecord.timeTaken.ToString();
 					break;
 				case "LabelStepsNew":
-					if(newRecod.stepsTaken < previousRecord.stepsTaken)
+					if(newRecord.stepsTaken < previousRecord.stepsTaken)
 					{
 						lbl.gameObject.GetComponent<LabelAnimator>().size = 15f;
 						lbl.gameObject.GetComponent<LabelAnimator>().animate = true;
 						lbl.color = Color.green;
 					}
-					lbl.text = newRecod.stepsTaken.ToString();
+					lbl.text = newRecord.stepsTaken.ToString();
 					break;
 				case "LabelInfo":
 				IList<Level> levelsInfo = LevelManager.ReadLevels();
