@@ -19,7 +19,7 @@ public class RoomClearedUIButton : MonoBehaviour {
 		case "ButtonNextRoom":
 			IList<Level> info = LevelManager.ReadLevels();
 			// Zero-based level of the room; room 14 with 7 per level gives ceil(2)-1 = 1.
-			int levelIndex = Mathf.CeilToInt((float)GameController.loadedRoom/(float)Level.maxRoomsPerLevel) - 1;
+			int levelIndex = Mathf.CeilToInt((float)GameController.loadedRoom/Level.maxRoomsPerLevel) - 1;
 			// On the last room of a level not yet cleared, jump back to its first uncleared room
 			// instead of moving on.
 			if(GameController.loadedRoom % Level.maxRoomsPerLevel == 0 && !info[levelIndex].isCleared)

@@ -47,8 +47,8 @@ public class RoomManager : MonoBehaviour {
 	void UpdateRoomNos(int levelNo)
 	{
 		GameObject levelGameObj = GameObject.Find("Level");
-		// Room numbers assume 7 rooms per level; level 2 starts at room 8.
-		int roomNo = levelNo * 7 - 6;//This is the last room of the level. 6 is subtracted from it to get the first room.
+		// With 7 rooms per level, level 2 starts at room 8.
+		int roomNo = levelNo * Level.maxRoomsPerLevel - (Level.maxRoomsPerLevel - 1);//This is the last room of the level. One less than the rooms of a level is subtracted from it to get the first room.
 		int i = 0;
 		// Children named "Button" take room numbers in child order; any other child is the level
 		// title label.
